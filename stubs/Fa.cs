@@ -39,11 +39,16 @@ namespace System.Collections
             for (int i = 0; i < drawn.Length;)
             {
                 int end = i;
-                while (end < drawn.Length && drawn[end] < 128 && char.IsLetterOrDigit(drawn[end])) end++;
+                while (end < drawn.Length && LeftToRight(drawn, end)) end++;
                 Array.Reverse(drawn, i, end - i);
                 i = Math.Max(end, i + 1);
             }
             return new string(drawn);
         }
+
+        // a digit or Latin letter, or a separator between two digits, as in 3/5
+        static bool LeftToRight(char[] d, int k) =>
+            d[k] < 128 && (char.IsLetterOrDigit(d[k]) ||
+                           "./:,".IndexOf(d[k]) >= 0 && k > 0 && k + 1 < d.Length && char.IsDigit(d[k - 1]) && char.IsDigit(d[k + 1]));
     }
 }

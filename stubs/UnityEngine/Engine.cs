@@ -126,6 +126,7 @@ namespace UnityEngine
         }
 
         public T FindComponent<T>() where T : Component => comps.OfType<T>().FirstOrDefault();
+        public IEnumerable<T> FindComponents<T>() where T : Component => comps.OfType<T>().ToList();
 
         T InChildren<T>() where T : Component
         {
