@@ -1271,7 +1271,7 @@ public void checkValid()
                     check -= answer[i].Length;
                     for (int j = check; j < answer[i].Length + check; j++)
                     {
-                        getWrdAns()[j].GetComponentInChildren<Text>().text =
+                        getWrdAns()[j].GetComponentInChildren<TextMesh>().text =
                             answer[i].Substring(j - check, 1);
                         getWrdAns()[j].gameObject.GetComponent<Animator>().SetBool("RunAns", true);
                     }
