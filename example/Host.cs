@@ -28,12 +28,13 @@ public static class Host
         screen.Flush();
     }
 
-    // registers the two scenes, loads the menu and runs its first frames
-    public static string Start(bool uiRaycast)
+    // registers the two scenes, loads the menu (or the scene named) and runs its first frames
+    public static string Start(bool uiRaycast, string scene = "Menu")
     {
         SceneManager.Register("Menu", BuildMenu);
         SceneManager.Register("Scene1", () => BuildGame(uiRaycast));
-        SceneManager.LoadScene("Menu");
+        SceneManager.LoadScene(scene);
+        urlsShown = Application.openedURLs.Count;
         EngineLoop.Frame();
         EngineLoop.Frame();
         return Screen();
@@ -159,6 +160,9 @@ public static class Host
 
     static void BuildMenu()
     {
+        GameObject backGr = Obj("BackGr");
+        backGr.AddComponent<AudioSource>();
+        for (int i = 0; i < 9; i++) Obj(i == 4 ? "Badge" : i == 5 ? "BadgeDialog" : i == 8 ? "Door" : "Back" + i, backGr, 0, 0, i != 4 && i != 5 && i != 8);
         GameObject canvas = Obj("Canvas");
         Text textlvl = Shows<Text>(Obj("TextLvl", canvas, 0, 2), "").FindComponent<Text>();
         GameObject shop = Obj("Shop", canvas, 0, 0, false);
