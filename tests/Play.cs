@@ -33,9 +33,9 @@ static class Play
     }
 
     // a season's board, past the first help steps
-    public static void Board(int level, int coins = 100, bool ui = false, int season = 0, int help = 9)
+    public static void Board(int level, int coins = 100, bool ui = false, int season = 0, int help = 9, params (string key, object value)[] more)
     {
-        Start("Scene1", coins, ui, ("qWhfs", season), ("qWhbeffs", season), ("yWhlv", level), ("yWhbefl", level), ("GYOhpNm", help));
+        Start("Scene1", coins, ui, more.Concat(new (string, object)[] { ("qWhfs", season), ("qWhbeffs", season), ("yWhlv", level), ("yWhbefl", level), ("GYOhpNm", help) }).ToArray());
         if (ui) Do("press inBrd " + level);
         else TapLevel(level);
     }

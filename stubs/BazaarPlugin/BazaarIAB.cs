@@ -46,7 +46,8 @@ namespace BazaarPlugin
             else IABEventManager.purchaseFailedEvent?.Invoke("unpaid");
         }
 
-        public static void consumeProduct(string productId) =>
-            IABEventManager.consumePurchaseSucceededEvent?.Invoke(new BazaarPurchase { ProductId = productId });
+        // the store answers the consumption later, on the coming frame
+        public static void consumeProduct(string productId) => UnityEngine.EngineLoop.NextFrame(() =>
+            IABEventManager.consumePurchaseSucceededEvent?.Invoke(new BazaarPurchase { ProductId = productId }));
     }
 }

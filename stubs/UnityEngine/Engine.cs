@@ -281,7 +281,12 @@ namespace UnityEngine
         static DateTime next = DateTime.Now;
         static float fixedTime;
 
+        static readonly List<Action> nextFrame = new List<Action>();
+
         public static IEnumerable<GameObject> Roots => roots.ToList();
+
+        // what a plug-in answers later, as a message on the coming frame
+        public static void NextFrame(Action message) => nextFrame.Add(message);
 
         // every active transform of the scene, depth first
         internal static IEnumerable<Transform> Active()
@@ -329,6 +334,9 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = (float)dt.TotalSeconds;
             Time.time += Time.deltaTime;
+            List<Action> messages = nextFrame.ToList();
+            nextFrame.Clear();
+            messages.ForEach(m => m());
 
             foreach (MonoBehaviour b in Live())
                 if (!b.started && Alive(b)) { b.started = true; b.Call("Start"); }
