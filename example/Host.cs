@@ -116,6 +116,10 @@ public static class Host
             string shown = g.FindComponent<Text>()?.text ?? g.FindComponent<TextMesh>()?.text;
             if (string.IsNullOrEmpty(shown))
                 shown = (g.FindComponent<SpriteRenderer>()?.sprite ?? g.FindComponent<Image>()?.sprite)?.name;
+            LineRenderer line = g.FindComponent<LineRenderer>();
+            if (string.IsNullOrEmpty(shown) && line != null)
+                shown = string.Join(";", Enumerable.Range(0, line.positionCount).Select(i =>
+                    string.Format(CultureInfo.InvariantCulture, "{0:0.##} {1:0.##}", line.GetPosition(i).x, line.GetPosition(i).y)));
             sb.Append(new string(' ', depth * 2)).Append(g.name)
                 .Append(string.Format(CultureInfo.InvariantCulture, " {0:0.##} {1:0.##}", Math.Round(t.position.x, 2) + 0f, Math.Round(t.position.y, 2) + 0f));
             if (!string.IsNullOrEmpty(shown)) sb.Append(' ').Append(shown.Replace("\n", "\\n"));

@@ -21,6 +21,16 @@ public class GameTests
         Assert.Equal(holder.GetChild(4).position, Play.Find("FlgLv").transform.position);
         Assert.Equal("290", Play.Text("datC"));
         Assert.Equal(Play.Fa("فصل3"), Play.Text("LvlTxt"));
+
+        Play.Start("Scene1", 100, false, ("qWhfs", 4), ("qWhbeffs", 4));
+        foreach (int count in new[] { 20, 15, 10, 5 })
+        {
+            holder = Play.Find("BtnHolder").transform;
+            var places = Enumerable.Range(0, count).Select(i => holder.GetChild(i).position).ToList();
+            Assert.All(places, p => Assert.True(System.Math.Abs(p.x) < 3.2 && System.Math.Abs(p.y) < 6));
+            Assert.All(places, p => Assert.Single(places, o => System.Math.Abs(o.x - p.x) < 1 && System.Math.Abs(o.y - p.y) < 1));
+            Play.Do("press fslDown");
+        }
     }
 
     [Fact]
