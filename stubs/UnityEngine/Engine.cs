@@ -91,16 +91,15 @@ namespace UnityEngine
         internal void Remove()
         {
             if (activeInHierarchy) Notify(false);
+            destroyed = true;
             if (root) { root = false; EngineLoop.roots.Remove(this); }
             foreach (Transform t in transform.children.ToList()) t.gameObject.Remove();
             foreach (Component c in comps) c.destroyed = true;
-            destroyed = true;
         }
 
         // what the host builds as a prefab: kept out of the scene, copied by Instantiate
         public GameObject AsPrefab()
         {
-            transform.SetParent(null, false);
             if (activeInHierarchy) Notify(false);
             root = false;
             EngineLoop.roots.Remove(this);
@@ -109,7 +108,7 @@ namespace UnityEngine
 
         internal GameObject Clone(Transform parent)
         {
-            GameObject g = new GameObject(parent == null ? name + "(Clone)" : name, parent == null) { tag = tag, active = active };
+            GameObject g = new GameObject(parent == null ? name + "(Clone)" : name, false) { tag = tag, active = active };
             g.transform.localPosition = transform.localPosition;
             g.transform.localScale = transform.localScale;
             g.transform.eulerAngles = transform.eulerAngles;
@@ -119,9 +118,18 @@ namespace UnityEngine
                 copy.gameObject = g;
                 g.comps.Add(copy);
             }
-            if (parent != null) g.transform.SetParent(parent, false);
+            if (parent != null)
+            {
+                g.transform.parentT = parent;
+                parent.children.Add(g.transform);
+            }
             foreach (Transform t in transform.children) t.gameObject.Clone(g.transform);
-            if (parent == null && g.activeInHierarchy) g.Notify(true);
+            if (parent == null)
+            {
+                g.root = true;
+                EngineLoop.roots.Add(g);
+                if (g.active) g.Notify(true);
+            }
             return g;
         }
 
