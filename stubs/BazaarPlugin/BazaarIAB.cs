@@ -10,10 +10,7 @@ namespace BazaarPlugin
         public string ProductId;
     }
 
-    public class BazaarSkuInfo
-    {
-        public string ProductId;
-    }
+    public class BazaarSkuInfo { }
 
     public static class IABEventManager
     {

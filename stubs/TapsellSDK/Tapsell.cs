@@ -17,7 +17,7 @@ namespace TapsellSDK
 
     public class TapsellError
     {
-        public string zoneId, error;
+        public string error;
     }
 
     public class TapsellShowOptions
@@ -45,7 +45,7 @@ namespace TapsellSDK
             Action<TapsellError> onError, Action<string> onNoNetwork, Action<TapsellAd> onExpiring)
         {
             if (answer == "noAd") onNoAdAvailable(zoneId);
-            else if (answer == "error") onError(new TapsellError { zoneId = zoneId, error = "ad error" });
+            else if (answer == "error") onError(new TapsellError { error = "ad error" });
             else if (answer == "noNetwork") onNoNetwork(zoneId);
             else onAdAvailable(new TapsellAd { adId = Guid.NewGuid().ToString("N"), zoneId = zoneId });
         }

@@ -267,7 +267,7 @@ namespace UnityEngine
         {
             MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
             try { m?.Invoke(this, args); }
-            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); EngineLoop.errors.Add(e.InnerException); }
+            catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
         }
     }
 
@@ -285,7 +285,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> roots = new List<GameObject>();
         internal static readonly List<(MonoBehaviour owner, string method, float at)> invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(MonoBehaviour owner, IEnumerator it, float until, int frame)> routines = new List<(MonoBehaviour, IEnumerator, float, int)>();
-        public static readonly List<Exception> errors = new List<Exception>();
         static DateTime next = DateTime.Now;
         static float fixedTime;
 
@@ -328,7 +327,7 @@ namespace UnityEngine
         {
             bool more;
             try { more = r.it.MoveNext(); }
-            catch (Exception e) { Debug.LogError(e); errors.Add(e); more = false; }
+            catch (Exception e) { Debug.LogError(e); more = false; }
             if (more)
                 routines.Add((r.owner, r.it, r.it.Current is WaitForSeconds w ? Time.time + w.seconds : 0, Time.frameCount));
         }

@@ -238,10 +238,7 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Slider : Behaviour
-    {
-        public float value;
-    }
+    public class Slider : Behaviour { }
 
     public class Button : Behaviour
     {
