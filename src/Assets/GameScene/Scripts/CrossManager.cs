@@ -11,7 +11,7 @@ public class CrossManager
 
     public CrossManager(string[] answer)
     {
-        lay(new KlmeScript(answer[0], 0, 0, true), -1, -1);
+        lay(new KlmeScript(answer[0], 0, 0, true), -1);
         for (int k = 1; k < answer.Length; k++)
         {
             //first a place that touches no other word, then one that only keeps off other cells
@@ -57,7 +57,7 @@ public class CrossManager
                         : new KlmeScript(klme, cross.getxHrf(), cross.getyHrf() + p, false);
                     if (fits(word, p, apart))
                     {
-                        lay(word, p, k);
+                        lay(word, p);
                         cross.setConctedKlme(k);
                         return true;
                     }
@@ -93,7 +93,7 @@ public class CrossManager
                           !grid.ContainsKey((endX + horfs.Count * dx, endY + horfs.Count * dy)));
     }
 
-    private void lay(KlmeScript word, int p, int k)
+    private void lay(KlmeScript word, int p)
     {
         for (int i = 0; i < word.getklme().Length; i++)
         {
