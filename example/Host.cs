@@ -102,7 +102,8 @@ public static class Host
         Console.Error.WriteLine("no script has " + method);
     }
 
-    static IEnumerable<Transform> All(IEnumerable<Transform> level) =>
+    // every object under these, depth first
+    public static IEnumerable<Transform> All(IEnumerable<Transform> level) =>
         level.SelectMany(t => new[] { t }.Concat(All(Enumerable.Range(0, t.childCount).Select(t.GetChild))));
 
     // the scene's name, every active object with its place and what it shows, the addresses opened
@@ -118,10 +119,8 @@ public static class Host
                 shown = (g.FindComponent<SpriteRenderer>()?.sprite ?? g.FindComponent<Image>()?.sprite)?.name;
             LineRenderer line = g.FindComponent<LineRenderer>();
             if (string.IsNullOrEmpty(shown) && line != null)
-                shown = string.Join(";", Enumerable.Range(0, line.positionCount).Select(i =>
-                    string.Format(CultureInfo.InvariantCulture, "{0:0.##} {1:0.##}", line.GetPosition(i).x, line.GetPosition(i).y)));
-            sb.Append(new string(' ', depth * 2)).Append(g.name)
-                .Append(string.Format(CultureInfo.InvariantCulture, " {0:0.##} {1:0.##}", Math.Round(t.position.x, 2) + 0f, Math.Round(t.position.y, 2) + 0f));
+                shown = string.Join(";", Enumerable.Range(0, line.positionCount).Select(i => Place(line.GetPosition(i))));
+            sb.Append(new string(' ', depth * 2)).Append(g.name).Append(' ').Append(Place(t.position));
             if (!string.IsNullOrEmpty(shown)) sb.Append(' ').Append(shown.Replace("\n", "\\n"));
             sb.Append('\n');
             for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1);
@@ -130,6 +129,9 @@ public static class Host
         for (; urlsShown < Application.openedURLs.Count; urlsShown++) sb.Append("open ").Append(Application.openedURLs[urlsShown]).Append('\n');
         return sb.Append('\n').ToString();
     }
+
+    static string Place(Vector3 p) =>
+        string.Format(CultureInfo.InvariantCulture, "{0:0.##} {1:0.##}", Math.Round(p.x, 2) + 0f, Math.Round(p.y, 2) + 0f);
 
     static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, bool active = true)
     {

@@ -42,10 +42,8 @@ static class Play
 
     public static string Do(string command) => Host.Do(command);
 
-    static IEnumerable<Transform> All(Transform t) => new[] { t }.Concat(Enumerable.Range(0, t.childCount).SelectMany(i => All(t.GetChild(i))));
-
     public static GameObject Find(string name) =>
-        EngineLoop.Roots.SelectMany(g => All(g.transform)).Select(t => t.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.name == name);
+        Host.All(EngineLoop.Roots.Select(g => g.transform)).Select(t => t.gameObject).FirstOrDefault(g => g.activeInHierarchy && g.name == name);
 
     public static string Text(string name)
     {
@@ -54,7 +52,7 @@ static class Play
     }
 
     public static T Script<T>() where T : Component =>
-        EngineLoop.Roots.SelectMany(g => All(g.transform)).Select(t => t.gameObject.FindComponent<T>()).First(c => c != null);
+        Host.All(EngineLoop.Roots.Select(g => g.transform)).Select(t => t.gameObject.FindComponent<T>()).First(c => c != null);
 
     public static T Field<T>(object o, string name) =>
         (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
