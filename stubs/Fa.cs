@@ -31,6 +31,9 @@ namespace System.Collections
             {
                 if (!shapes.TryGetValue(line[i], out var s)) { shaped.Append(line[i]); continue; }
                 bool joinsBefore = i > 0 && shapes.TryGetValue(line[i - 1], out var p) && p.forms == 4;
+                // lam before alef: one ligature, joined to the letter before as lam, to none after as alef
+                if (line[i] == 'ل' && i + 1 < line.Length && "اآ".IndexOf(line[i + 1]) >= 0)
+                { shaped.Append((char)((line[++i] == 'ا' ? 0xFEFB : 0xFEF5) + (joinsBefore ? 1 : 0))); continue; }
                 bool joinsAfter = s.forms == 4 && i + 1 < line.Length && shapes.ContainsKey(line[i + 1]);
                 int form = joinsBefore ? (joinsAfter ? 3 : 1) : (joinsAfter ? 2 : 0);
                 shaped.Append((char)(s.code + form));

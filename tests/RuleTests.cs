@@ -109,6 +109,7 @@ public class RuleTests
     {
         Assert.Equal("\uFEDE\uFED0\uFEB7", Play.Fa("شغل"));
         Assert.Equal("\uFE8F\uFEA9\uFE8D", Play.Fa("ادب"));
+        Assert.Equal(("\uFEFC\uFE92\uFED7", "\uFEFB"), (Play.Fa("قبلا"), Play.Fa("لا")));
         Assert.Equal("12 \uFEEA\uFEE0\uFEA3\uFEAE\uFEE3\n3/5 ab", Play.Fa("مرحله 12\nab 3/5"));
     }
 
