@@ -147,11 +147,16 @@ public class GameTests
     [Fact]
     public void G9_Shuffle_TurnsTheWheelAndShufflesTheLetters()
     {
-        Play.Board(0);
-        Play.Do("press startRndMve");
+        Play.Board(0, season: 4);
+        string Wheel() => string.Concat(Game.getWrdBtn().Select(b => b.GetComponentInChildren<TextMesh>().text));
+        string before = Wheel();
+        for (int n = 0; n < 20 && Wheel() == before; n++) Play.Do("press startRndMve");
         Assert.Equal("Rotate", Play.Find("WrcBk").GetComponent<Animator>().lastTrigger);
         Assert.All(Game.getWrdBtn(), b => Assert.True(b.GetComponent<Animator>().bools["CubeRot"]));
-        Assert.Equal(string.Concat("شغل".OrderBy(c => c)), string.Concat(Game.shuflekalame.OrderBy(c => c)));
+        Assert.NotEqual(before, Wheel());
+        Assert.Equal((Game.shuflekalame, string.Concat(before.OrderBy(c => c))), (Wheel(), string.Concat(Wheel().OrderBy(c => c))));
+        Play.Spell("بالا");
+        Assert.Equal("بالا", PlayerPrefs.GetString("xRdAns4L01"));
     }
 
     [Fact]

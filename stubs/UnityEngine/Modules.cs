@@ -113,10 +113,16 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         public string lastTrigger;
-        public readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
+        public Dictionary<string, bool> bools = new Dictionary<string, bool>();
         public void SetTrigger(string name) => lastTrigger = name;
         public void SetBool(string name, bool value) => bools[name] = value;
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) => new AnimatorStateInfo();
+        internal override Component Copy()
+        {
+            Animator a = (Animator)base.Copy();
+            a.bools = new Dictionary<string, bool>(bools);
+            return a;
+        }
     }
 
     public class ParticleSystem : Component

@@ -570,12 +570,14 @@ public class GameManagerScript : MonoBehaviour {
          if ((state == 10 && hlpNm == 6) || (state==0))
          {
              PlaySound(allaudio[7]);
-                 shuflekalame = shuffle(answer[0]);
+                 shuflekalame = shuffle(RemoveDuplicateChars(answer[0]) + tekrari);
          
              GameObject.Find("WrcBk").GetComponent<Animator>().SetTrigger("Rotate");  
              for (int i = 0; i < wrdbt.Count; i++)
              {
                  wrdbt[i].GetComponent<Animator>().SetBool("CubeRot", true);
+                 wrdbt[i].GetComponent<WordScript>().newWord(wrdbt.Count, i, shuflekalame.Substring(i, 1));
+                 wrdbt[i].GetComponentInChildren<TextMesh>().text = shuflekalame.Substring(i, 1);
              }
             if (state == 10 && hlpNm == 6)
             {
