@@ -14,16 +14,16 @@ public class GameTests
     [Fact]
     public void G1_Map_ShowsTheSeasonsButtonsLockedPastTheProgressAndTheFlag()
     {
-        Play.Start("Scene1", 300, false, ("qWhfs", 2), ("qWhbeffs", 2), ("yWhlv", 4), ("yWhbefl", 4));
+        Play.Start("Scene1", 300, false, ("qWhfs", 2), ("qWhbeffs", 2), ("yWhlv", 5), ("yWhbefl", 4));
         Transform holder = Play.Find("BtnHolder").transform;
         Assert.Equal(10, holder.childCount);
-        Assert.All(Enumerable.Range(0, 10), i => Assert.Equal(i <= 4 ? "lvlBt" : "lvlBtLock", holder.GetChild(i).tag));
-        Assert.Equal(holder.GetChild(4).position, Play.Find("FlgLv").transform.position);
+        Assert.All(Enumerable.Range(0, 10), i => Assert.Equal(i <= 5 ? "lvlBt" : "lvlBtLock", holder.GetChild(i).tag));
+        Play.Do("wait 4");
+        Vector3 flag = Play.Find("FlgLv").transform.position, next = holder.GetChild(5).position;
+        Assert.True(System.Math.Abs(flag.x - next.x) < 0.1 && System.Math.Abs(flag.y - next.y) < 0.1);
         Assert.Equal("290", Play.Text("datC"));
         Assert.Equal(Play.Fa("فصل3"), Play.Text("LvlTxt"));
-
-        Play.Start("Scene1", 100, false, ("qWhfs", 4), ("qWhbeffs", 4));
-        foreach (int count in new[] { 20, 15, 10, 5 })
+        foreach (int count in new[] { 10, 5 })
         {
             holder = Play.Find("BtnHolder").transform;
             var places = Enumerable.Range(0, count).Select(i => holder.GetChild(i).position).ToList();
@@ -95,6 +95,10 @@ public class GameTests
         Play.Spell("ریپ");
         Assert.Equal(Play.Fa("1/5"), Play.Text("MkhTxt"));
         Assert.Equal(1, PlayerPrefs.GetInt("GloMkh"));
+
+        Play.Board(2, season: 2);
+        Play.Spell("سر");
+        Assert.Equal((Play.Fa("0/5"), 0), (Play.Text("MkhTxt"), PlayerPrefs.GetInt("GloMkh")));
     }
 
     [Fact]

@@ -1,7 +1,7 @@
-//places of a season's level buttons on its map: rows from the bottom up, winding across the screen
+//places of a season's level buttons on its map: each higher than the one before, winding across the screen
 public class MpScript
 {
-    //the map's rows: five, from bottom to top, and the width the buttons take
+    //the map: the first button on its bottom row, the last on its top one, five rows apart, and the width the buttons take
     private const float firstRow = -4.8f, rowSpace = 2.4f, width = 4.8f;
     private int count, fsl;
 
@@ -14,15 +14,16 @@ public class MpScript
     public float getxWord(int i)
     {
         int perRow = System.Math.Max(1, count / 5);
-        int row = i / perRow;
-        int place = row % 2 == 0 ? i % perRow : perRow - 1 - i % perRow;
-        float x = perRow == 1 ? (row % 2 == 0 ? -width / 4 : width / 4) : -width / 2 + place * width / (perRow - 1);
+        //back and forth across the width, one place a button
+        int turn = System.Math.Max(1, perRow - 1);
+        int place = i % (2 * turn) <= turn ? i % (2 * turn) : 2 * turn - i % (2 * turn);
+        float x = perRow == 1 ? (i % 2 == 0 ? -width / 4 : width / 4) : -width / 2 + place * width / turn;
         //every other season winds the other way
         return fsl % 2 == 0 ? x : -x;
     }
 
     public float getyWord(int i)
     {
-        return firstRow + i / System.Math.Max(1, count / 5) * rowSpace;
+        return firstRow + i * 4 * rowSpace / System.Math.Max(1, count - 1);
     }
 }
