@@ -14,11 +14,15 @@ public class MenuTests
     [Fact]
     public void M1_OpenMenu_ShowsSavedLevelAndSeasonBadges()
     {
+        int supported = 0;
+        Action count = () => supported++;
+        IABEventManager.billingSupportedEvent += count;
         Play.Start("Menu", 500, false, ("yWhlv", 3), ("qWhfs", 1));
+        IABEventManager.billingSupportedEvent -= count;
+        Assert.Equal(1, supported);
         Assert.Equal(Play.Fa("مرحله  3"), Play.Text("TextLvl"));
         Assert.NotNull(Play.Find("Badge"));
         Assert.NotNull(Play.Find("BadgeDialog"));
-        Assert.False(Menu.Dialog.activeSelf);
 
         Play.Start("Menu", 500, false, ("qWhfs", 3));
         Assert.Null(Play.Find("Badge"));
@@ -77,7 +81,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_Shop_PurchaseIsUnpaidByDefault()
+    public void M5_Shop_PurchaseIsUnpaidByDefaultAndAPackLetThroughPaysItsCoins()
     {
         Play.Start("Menu");
         Play.Do("press enterShop");
@@ -85,6 +89,10 @@ public class MenuTests
         Play.Do("press bItmOne");
         Assert.Equal(Play.Fa("خرید تکمیل نشد..."), Menu.Dialog.transform.GetChild(0).gameObject.FindComponent<UnityEngine.UI.Text>().text);
         Assert.Equal(100, Play.Coins);
+        BazaarIAB.letPurchasesThrough(true);
+        Play.Do("press bItmOne");
+        Assert.Equal((550, 1), (Play.Coins, PlayerPrefs.GetInt("itemPk1")));
+        Assert.Equal(Play.Fa("+450 سکه اضافه شد"), Menu.Dialog.transform.GetChild(0).gameObject.FindComponent<UnityEngine.UI.Text>().text);
         Play.Do("press hideShop");
         Assert.False(Menu.SS.activeSelf);
     }

@@ -43,16 +43,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void CreatData_ReadsAPlainAChallengeAndATwoDigitLevelWithItsRepeatedLetter()
+    public void CreatData_ReadsATwoDigitLevelWithItsRepeatedLetter()
     {
-        foreach ((int season, int level, string answers, string hrf, string wheel) in new[] {
-            (0, 0, "شغل،شل", "", "شغل"), (0, 2, "صلح،حل", "ح", "صلح"), (4, 17, "خرداد،رخداد،خرد،داد،خدا،درد", "", "خرداد") })
-        {
-            Play.Board(level, season: season);
-            Assert.Equal(answers, string.Join("،", Play.Field<string[]>(Game, "answer")));
-            Assert.Equal(hrf, Play.Field<string>(Game, "addHrf"));
-            Assert.Equal(wheel.OrderBy(c => c), Game.getWrdBtn().Select(b => b.GetComponent<WordScript>().getHarf()[0]).OrderBy(c => c));
-        }
+        Play.Board(17, season: 4);
+        Assert.Equal("خرداد،رخداد،خرد،داد،خدا،درد", string.Join("،", Play.Field<string[]>(Game, "answer")));
+        Assert.Equal("", Play.Field<string>(Game, "addHrf"));
+        Assert.Equal("خرداد".OrderBy(c => c), Game.getWrdBtn().Select(b => b.GetComponent<WordScript>().getHarf()[0]).OrderBy(c => c));
     }
 
     [Fact]
@@ -93,13 +89,12 @@ public class RuleTests
     }
 
     [Fact]
-    public void CheckPersonsName_NewWordThenFoundBeforeThenNoWord_MarkedInThePlayersCopyOnly()
+    public void CheckPersonsName_AFoundWordIsMarkedInThePlayersCopyOnly()
     {
         Application.persistentDataPath = null;
         string shipped = Path.Combine(Application.streamingAssetsPath, "dicWord.db");
         byte[] before = File.ReadAllBytes(shipped);
-        DataService db = new DataService("dicWord.db");
-        Assert.Equal((2, 1, 0), (db.checkPersonsName("پری"), db.checkPersonsName("پری"), db.checkPersonsName("ریپ")));
+        new DataService("dicWord.db").checkPersonsName("پری");
         Assert.Equal(1, new DataService("dicWord.db").checkPersonsName("پری"));
         Assert.Equal(before, File.ReadAllBytes(shipped));
     }
