@@ -19,8 +19,7 @@ public class GameTests
         Assert.Equal(10, holder.childCount);
         Assert.All(Enumerable.Range(0, 10), i => Assert.Equal(i <= 5 ? "lvlBt" : "lvlBtLock", holder.GetChild(i).tag));
         Play.Do("wait 4");
-        Vector3 flag = Play.Find("FlgLv").transform.position, next = holder.GetChild(5).position;
-        Assert.True(System.Math.Abs(flag.x - next.x) < 0.1 && System.Math.Abs(flag.y - next.y) < 0.1);
+        Assert.True(Play.FlagOn(holder.GetChild(5)));
         Assert.Equal("290", Play.Text("datC"));
         Assert.Equal(Play.Fa("فصل3"), Play.Text("LvlTxt"));
         foreach (int count in new[] { 10, 5 })

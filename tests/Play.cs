@@ -63,6 +63,13 @@ static class Play
 
     static string At(Vector3 p) => string.Format(CultureInfo.InvariantCulture, "{0} {1}", p.x, p.y);
 
+    // the map's flag has flown to this level button
+    public static bool FlagOn(Transform button)
+    {
+        Vector3 flag = Find("FlgLv").transform.position;
+        return Math.Abs(flag.x - button.position.x) < 0.1 && Math.Abs(flag.y - button.position.y) < 0.1;
+    }
+
     public static void TapLevel(int i) => Do("tap " + At(Find("BtnHolder").transform.GetChild(i).position));
 
     // a drag over the wheel's letters that spells the word

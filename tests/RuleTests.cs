@@ -147,8 +147,7 @@ public class RuleTests
         Transform next = Play.Find("BtnHolder").transform.GetChild(1);
         Assert.Equal("lvlBt", next.tag);
         Play.Do("wait 3");
-        Vector3 flag = Play.Find("FlgLv").transform.position;
-        Assert.True(System.Math.Abs(flag.x - next.position.x) < 0.1 && System.Math.Abs(flag.y - next.position.y) < 0.1);
+        Assert.True(Play.FlagOn(next));
         Play.TapLevel(0);
         Play.Spell("شل");
         Play.Spell("شغل");
