@@ -1,3 +1,5 @@
+using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using BazaarPlugin;
 using UnityEngine;
@@ -17,6 +19,9 @@ public class GameTests
         Play.Start("Scene1", 300, false, ("qWhfs", 2), ("qWhbeffs", 2), ("yWhlv", 5), ("yWhbefl", 4));
         Transform holder = Play.Find("BtnHolder").transform;
         Assert.Equal(10, holder.childCount);
+        Play.Do("wait 0.2");
+        Play.Do("press Setting SettingPanel");
+        Assert.Same(Game.allaudio[9], Game.GetComponent<AudioSource>().lastPlayed);
         Assert.All(Enumerable.Range(0, 10), i => Assert.Equal(i <= 5 ? "lvlBt" : "lvlBtLock", holder.GetChild(i).tag));
         Play.Do("wait 4");
         Assert.True(Play.FlagOn(holder.GetChild(5)));
@@ -85,7 +90,14 @@ public class GameTests
     [Fact]
     public void G5_ExtraWords_ADictionaryWordAddsACardOnce()
     {
-        Play.Board(1);
+        string package = Path.Combine(Path.GetTempPath(), "morshed-" + System.Guid.NewGuid().ToString("N") + ".apk");
+        using (ZipArchive zip = ZipFile.Open(package, ZipArchiveMode.Create))
+        {
+            zip.CreateEntryFromFile(Path.Combine(Application.streamingAssetsPath, "dicWord.db"), "assets/dicWord.db");
+        }
+        Play.Start("Scene1", 100, false, ("yWhlv", 1), ("yWhbefl", 1), ("GYOhpNm", 9));
+        Application.streamingAssetsPath = "jar:file://" + package + "!/assets";
+        Play.TapLevel(1);
         Play.Spell("پری");
         Assert.Equal(Play.Fa("1/5"), Play.Text("MkhTxt"));
         Assert.Equal(Play.Fa("یک کلمه اضافه پیدا شد"), Play.Text("TextError"));
@@ -110,27 +122,36 @@ public class GameTests
         Assert.Equal(0, crossing.getNumKlm());
         Assert.Equal("پیر".Substring(crossing.getNumWrd(), 1), crossing.GetComponentInChildren<TextMesh>().text);
         Assert.Equal("پ??", PlayerPrefs.GetString("xRdAns0L10"));
+
+        Play.Board(1, 200, season: 1);
+        Play.Do("press hlpOne");
+        Play.Do("press hlpOne");
+        Play.Spell("رگ");
+        Play.Spell("گبر");
+        Assert.Equal(2, PlayerPrefs.GetInt("yWhlv"));
     }
 
     [Fact]
     public void G7_Win_TheSeasonsLastLevelOpensTheNextSeasonWhichSlidesIn()
     {
-        Play.Board(4);
-        Play.Spell("کاخ");
-        Play.Spell("خاک");
+        Play.Board(4, season: 1);
+        Play.Spell("مکر");
+        Play.Spell("کمر");
+        Play.Spell("رک");
         Assert.NotNull(Play.Find("WinPanel"));
         Assert.Equal(106, Play.Coins);
-        Assert.Equal((1, 0), (PlayerPrefs.GetInt("qWhfs"), PlayerPrefs.GetInt("yWhlv")));
+        Assert.Equal((2, 0), (PlayerPrefs.GetInt("qWhfs"), PlayerPrefs.GetInt("yWhlv")));
         Play.Do("wait 4.2");
         Assert.Equal("96", Play.Text("datC"));
         Play.Do("press back");
         Assert.NotNull(Play.Find("NewSeason"));
-        Assert.NotNull(Play.Find("BtnHolderfake"));
+        Transform before = Play.Find("BtnHolderfake").transform;
+        Assert.Equal(new[] { "lvbtn", "item2Sprite", "item1Sprite", "lvbtn", "item2Sprite" }, Enumerable.Range(0, 5).Select(i => before.GetChild(i).gameObject.FindComponent<SpriteRenderer>().sprite.name));
         Play.Do("press HoldrMvePermission");
         Play.Do("wait 9");
-        Assert.Null(Play.Find("BtnHolderfake"));
+        Assert.Null(Play.Find("BtnHolderfake") ?? Play.Find("LineMpBef"));
         Assert.True(Play.Find("BtnHolder").transform.localPosition.y <= 0);
-        Assert.Equal(Play.Fa("فصل2"), Play.Text("LvlTxt"));
+        Assert.Equal(Play.Fa("فصل3"), Play.Text("LvlTxt"));
     }
 
     [Fact]
@@ -141,6 +162,8 @@ public class GameTests
         Assert.Equal((155, "ش"), (Play.Coins, Play.Box(0, 0)));
         Play.Do("press hlpAll");
         Assert.Equal((105, "شغل"), (Play.Coins, Play.Shown(0, 3)));
+        Play.Do("press hlpAll");
+        Assert.Equal((61, 1), (Play.Coins, PlayerPrefs.GetInt("yWhlv")));
 
         Play.Board(1, 200);
         Play.Do("press hlpOne");

@@ -19,6 +19,7 @@ static class Play
     {
         PlayerPrefs.DeleteAll();
         Application.persistentDataPath = null;
+        Application.streamingAssetsPath = null;
         Application.openedURLs.Clear();
         Application.quitRequested = false;
         BazaarIAB.letPurchasesThrough(false);

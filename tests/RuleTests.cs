@@ -86,6 +86,7 @@ public class RuleTests
             FitApart(boxes.Where(b => b.activeSelf).ToList());
         }
         Assert.Equal(46, levels);
+        Assert.Equal(2, new CrossManager(new[] { "پیر", "شل" }).getfinalWrd().Count);
     }
 
     [Fact]
@@ -111,15 +112,15 @@ public class RuleTests
     [Fact]
     public void Hints_WithoutTheCoinsSayNotEnoughAndHlpOneOpensTheShop()
     {
-        Play.Board(0, 54);
+        Play.Board(0, 104);
+        Play.Do("press hlpAll");
+        Assert.Equal((54, "شغل"), (Play.Coins, Play.Shown(0, 3)));
         Play.Do("press hlpOne");
-        Assert.Equal((Play.Fa("سکه کافی ندارید!"), 54, ""), (Play.Text("TextError"), Play.Coins, Play.Box(0, 0)));
+        Assert.Equal((Play.Fa("سکه کافی ندارید!"), 54, ""), (Play.Text("TextError"), Play.Coins, Play.Box(1, 0)));
         Assert.True(Play.Field<GameObject>(Game, "Ss").activeSelf);
         Play.Do("press hideShop");
         Play.Do("press hlpAll");
-        Assert.Equal((4, "شغل"), (Play.Coins, Play.Shown(0, 3)));
-        Play.Do("press hlpAll");
-        Assert.Equal((4, ""), (Play.Coins, Play.Shown(1, 2)));
+        Assert.Equal((54, ""), (Play.Coins, Play.Shown(1, 2)));
     }
 
     [Fact]

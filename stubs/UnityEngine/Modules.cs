@@ -1,8 +1,10 @@
 // Stand-in for the Unity engine's modules that the scripts call (scenes, input, physics hits, player prefs,
-// application, time, resources, and the renderers, audio and animation as plain records of what they were told).
+// application, web requests, time, resources, and the renderers, audio and animation as plain records of what
+// they were told).
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 
 namespace UnityEngine
@@ -32,7 +34,14 @@ namespace UnityEngine
             get => persistent ??= Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "morshed-" + Guid.NewGuid().ToString("N"))).FullName;
             set => persistent = value;
         }
-        public static string streamingAssetsPath => Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+        static string streaming;
+
+        // the build's folder unless one is set (on Android, an address inside the app's package)
+        public static string streamingAssetsPath
+        {
+            get => streaming ?? Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
+            set => streaming = value;
+        }
         public static void OpenURL(string url) => openedURLs.Add(url);
         public static void Quit() => quitRequested = true;
     }
@@ -205,6 +214,35 @@ namespace UnityEngine.SceneManagement
             activeScene = op.scene;
             if (builders.TryGetValue(op.scene, out Action build)) build();
             op.isDone = true;
+        }
+    }
+}
+
+namespace UnityEngine.Networking
+{
+    public class DownloadHandler
+    {
+        public byte[] data;
+    }
+
+    // a request for a file the game ships inside the app's package (jar:file://PACKAGE!/ENTRY, as Android's
+    // streaming assets are read), answered at once
+    public class UnityWebRequest
+    {
+        string url;
+        public bool isDone;
+        public DownloadHandler downloadHandler = new DownloadHandler();
+
+        public static UnityWebRequest Get(string url) => new UnityWebRequest { url = url };
+
+        public void SendWebRequest()
+        {
+            string[] package = url.Replace("jar:file://", "").Split("!/");
+            using ZipArchive zip = ZipFile.OpenRead(package[0]);
+            using MemoryStream entry = new MemoryStream();
+            zip.GetEntry(package[1]).Open().CopyTo(entry);
+            downloadHandler.data = entry.ToArray();
+            isDone = true;
         }
     }
 }

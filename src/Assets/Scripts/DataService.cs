@@ -1,6 +1,7 @@
 using System.IO;
 using SQLite;
 using UnityEngine;
+using UnityEngine.Networking;
 
 //the dictionary of extra words: the shipped copy is copied once where the game may write, and opened there
 public class DataService
@@ -10,9 +11,23 @@ public class DataService
     public DataService(string DatabaseName)
     {
         string dbPath = Path.Combine(Application.persistentDataPath, DatabaseName);
+        string shipped = Path.Combine(Application.streamingAssetsPath, DatabaseName);
         if (!File.Exists(dbPath))
         {
-            File.Copy(Path.Combine(Application.streamingAssetsPath, DatabaseName), dbPath);
+            //on Android the shipped files sit inside the app's package, read only through a web request
+            if (shipped.Contains("://"))
+            {
+                UnityWebRequest request = UnityWebRequest.Get(shipped);
+                request.SendWebRequest();
+                while (!request.isDone)
+                {
+                }
+                File.WriteAllBytes(dbPath, request.downloadHandler.data);
+            }
+            else
+            {
+                File.Copy(shipped, dbPath);
+            }
         }
         _connection = new SQLiteConnection(dbPath);
         Debug.Log("Final PATH: " + dbPath);

@@ -109,6 +109,7 @@ public class GameManagerScript : MonoBehaviour {
         GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (xRvC - 10));
         if (xRvC >= 90000)
         {
+            xRvC = 10;
             PlayerPrefs.SetString("lxRvCl", encoood("10"));
             PlayerPrefs.SetInt("lxRvClFk", 0);
         }
@@ -830,6 +831,12 @@ public void checkValid()
                                     StringBuilder itr = new StringBuilder(svAns[h]);
                                     
                                 itr[ii] = answer[h].Substring(ii, 1)[0];
+                                if (svAns[h] != answer[h] && itr.ToString() == answer[h])
+                                {
+                                    //static wins
+                                    ansredNum++;
+                                    PlayerPrefs.SetInt("xWdAnsN" + fsl + "L" + lvl, ansredNum);
+                                }
                                 svAns[h] = itr.ToString();
                                     PlayerPrefs.SetString("xRdAns" + fsl + "L" + lvl + h, "" + svAns[h]);
                                 }
@@ -1253,7 +1260,7 @@ public void checkValid()
 
     public void hlpAll()
     {
-        if (xRvC >= 50)
+        if (xRvC >= 60)
         {
             for (int i = 0; i < answer.Length; i++)
             {
@@ -1261,6 +1268,10 @@ public void checkValid()
                 {
                     svAns[i] = answer[i];
                     PlayerPrefs.SetString("xRdAns" + fsl + "L" + lvl + i, "" + svAns[i]);
+                    //static wins
+                    ansredNum++;
+                    PlayerPrefs.SetInt("xWdAnsN" + fsl + "L" + lvl, ansredNum);
+                    chkWn();
                     xRvC -= 50;
                     PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
                     PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
@@ -1657,6 +1668,8 @@ public void checkValid()
         beforBtLvLine.positionCount = BtNum;
         
         MpScript mpscr = new MpScript(BtNum, fsl-1);
+        //the previous season's special levels, as inMp sets them for a season of its size
+        int[] chinshBefr = BtNum == 5 ? new[] { 1, 2, 4 } : BtNum == 10 ? new[] { 3, 6, 9 } : BtNum == 15 ? new[] { 4, 9, 14 } : new[] { 6, 13, 19 };
         for (int i = 0; i < BtNum; i++)
         {
             GameObject btn = Instantiate(LvbtnObj);
@@ -1666,13 +1679,13 @@ public void checkValid()
             beforBtLvLine.SetPosition(i,  MyPos);
             btn.name = i + "";
             btn.tag = "lvlBtLock";
-            if (i == chinsh1 || i == chinsh3)
+            if (i == chinshBefr[0] || i == chinshBefr[2])
             {
                 btn.GetComponent<SpriteRenderer>().sprite = item2Sprite;
                 btn.transform.GetChild(1).gameObject.SetActive(true);
                 btn.transform.GetChild(1).GetComponent<SpriteRenderer>().color = Color.blue;
             }
-            else if (i == chinsh2)
+            else if (i == chinshBefr[1])
             {
                 btn.GetComponent<SpriteRenderer>().sprite = item1Sprite;
                 btn.transform.GetChild(1).gameObject.SetActive(true);
@@ -1736,7 +1749,7 @@ public void checkValid()
             }
             else
             {
-                Destroy(FkbtnHolder);Destroy(beforBtLvLine);
+                Destroy(FkbtnHolder);Destroy(beforBtLvLine.gameObject);
                 holdrMve = false;
                 holdrMvePerm = false;
                 state = 0;
@@ -1749,7 +1762,7 @@ public void checkValid()
             if (mohrPlayed)
             {
                 PlaySound(allaudio[13]);
-                
+                mohrPlayed = false;
             }
             if (FlgLv.position.y < endFlg.y)
             {

@@ -1,7 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
-//lays a crossword level's words on a grid: the first across, each next one crossing a word laid before it
+//lays a crossword level's words on a grid: the first across, each next one crossing a word laid before it where it can
 public class CrossManager
 {
     private List<KlmeScript> finalWrd = new List<KlmeScript>();
@@ -14,10 +15,14 @@ public class CrossManager
         lay(new KlmeScript(answer[0], 0, 0, true), -1);
         for (int k = 1; k < answer.Length; k++)
         {
-            //first a place that touches no other word, then one that only keeps off other cells
+            //first a place that touches no other word, then one that only keeps off other cells,
+            //else across on its own, a free row below the others
             if (!crossWord(answer[k], k, true))
             {
-                crossWord(answer[k], k, false);
+                if (!crossWord(answer[k], k, false))
+                {
+                    lay(new KlmeScript(answer[k], 0, grid.Keys.Min(c => c.Item2) - 2, true), -1);
+                }
             }
         }
         int minX = int.MaxValue, maxX = int.MinValue, minY = int.MaxValue, maxY = int.MinValue;
