@@ -26,8 +26,8 @@ public class MenuButtonScript : MonoBehaviour
     private int sound;
     [SerializeField] private Text textlvl;
     private int state = 0;
-    private int xp = 110;
-    private int xpFk;
+    private int coins = 110;
+    private int coinsFk;
     private int tlCC;
     private int insCC;
     private int shwEmtz;
@@ -77,7 +77,7 @@ public class MenuButtonScript : MonoBehaviour
 
     private void chkDy()
     {
-        if (lastfsl <= 3 && xp < 400 || lastfsl > 3 && xp < 200)
+        if (lastfsl <= 3 && coins < 400 || lastfsl > 3 && coins < 200)
         {
             long timeRemain=(System.DateTime.Now.Ticks/ 10000)-day;
             Debug.Log("timeRemain" + timeRemain);
@@ -88,10 +88,10 @@ public class MenuButtonScript : MonoBehaviour
                 DyDlg.SetActive(true);
                 int rwdDy = 10 + UnityEngine.Random.Range(5, 16);
                 DyDlg.transform.GetChild(0).transform.GetChild(2).gameObject.GetComponent<Text>().text = Fa.faConvert("خوش آمدید ؛\nجایزه امروز " + rwdDy+" سکه\nهر روز بیا توی بازی و\nسکه جایزه بگیر");
-                xp += rwdDy;
+                coins += rwdDy;
                 PlaySound(alllaudio[2]);
-                PlayerPrefs.SetString("lxRvCl", encoood(xp.ToString()));
-                PlayerPrefs.SetInt("lxRvClFk", xp-10);
+                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                PlayerPrefs.SetInt("lxRvClFk", coins-10);
                 day =System.DateTime.Now.Ticks / 10000;
                 PlayerPrefs.SetString("BrThDy", day.ToString());
             }
@@ -190,8 +190,8 @@ public class MenuButtonScript : MonoBehaviour
 
     void load0()
     {
-        xp = int.Parse(decoood(PlayerPrefs.GetString("lxRvCl", encoood("100"))));
-        xpFk = PlayerPrefs.GetInt("lxRvClFk", xp - 10);
+        coins = int.Parse(decoood(PlayerPrefs.GetString("lxRvCl", encoood("100"))));
+        coinsFk = PlayerPrefs.GetInt("lxRvClFk", coins - 10);
         lvl = PlayerPrefs.GetInt("yWhlv");
         lastfsl = PlayerPrefs.GetInt("qWhfs", lastfsl);
         sound = PlayerPrefs.GetInt("sound");
@@ -211,11 +211,11 @@ public class MenuButtonScript : MonoBehaviour
         }
     }
 
-    public void SaveCc(int Adxp,string itemName)
+    public void SaveCc(int addCoins,string itemName)
     {
-        xp += Adxp;
-        PlayerPrefs.SetString("lxRvCl", encoood(xp.ToString()));
-        PlayerPrefs.SetInt("lxRvClFk", xp - 10);
+        coins += addCoins;
+        PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+        PlayerPrefs.SetInt("lxRvClFk", coins - 10);
         int tempCrStCnt = PlayerPrefs.GetInt(itemName, 0);
         PlayerPrefs.SetInt(itemName, tempCrStCnt + 1);
     }
@@ -281,9 +281,9 @@ public class MenuButtonScript : MonoBehaviour
             Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
             if (result.completed && result.rewarded) {
                 PlaySound(alllaudio[1]);
-                xp += 20;
-                PlayerPrefs.SetString("lxRvCl", encoood(xp.ToString()));
-                PlayerPrefs.SetInt("lxRvClFk", xp - 10);
+                coins += 20;
+                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                PlayerPrefs.SetInt("lxRvClFk", coins - 10);
                 showDialog(" +20 سکه اضافه شد\nدر صورتی که به سکه بیشتری\nاحتیاج دارید وارد فروشگاه شوید", true);
             }
         });
@@ -387,18 +387,18 @@ public class MenuButtonScript : MonoBehaviour
                 tlCC = 1;
                 PlayerPrefs.SetString("FGLtl", encoood(tlCC.ToString()));
                 
-                xp += 50;
-                PlayerPrefs.SetString("lxRvCl", encoood(xp.ToString()));
-                PlayerPrefs.SetInt("lxRvClFk", xp - 10);
+                coins += 50;
+                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                PlayerPrefs.SetInt("lxRvClFk", coins - 10);
 
             }
             else if (insClicked && insCC == 0)
             {
                 insCC = 1;
                 PlayerPrefs.SetString("PVGLin", encoood(insCC.ToString()));
-                xp += 50;
-                PlayerPrefs.SetString("lxRvCl", encoood(xp.ToString()));
-                PlayerPrefs.SetInt("lxRvClFk", xp - 10);
+                coins += 50;
+                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                PlayerPrefs.SetInt("lxRvClFk", coins - 10);
 
 
             }

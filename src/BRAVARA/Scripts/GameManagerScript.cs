@@ -17,7 +17,7 @@ public class GameManagerScript : MonoBehaviour {
     float fspeedX, fspeedY, lineSpeed;    
     //states qrying char wind have anim.1=shop,10=hlp(orny in hlper window)
     int state;
-    private int xRvC=110,xRvCFk,sound,adCnt;                                      
+    private int coins=110,coinsFk,sound,adCnt;                                      
     public Button Lvbtn;
     public GameObject LvbtnObj;
     [SerializeField]private Text wrdText;
@@ -106,10 +106,10 @@ public class GameManagerScript : MonoBehaviour {
         
         PlaySoundVolume(allaudio[14], 0.4f);
          
-        GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (xRvC - 10));
-        if (xRvC >= 90000)
+        GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (coins - 10));
+        if (coins >= 90000)
         {
-            xRvC = 10;
+            coins = 10;
             PlayerPrefs.SetString("lxRvCl", encoood("10"));
             PlayerPrefs.SetInt("lxRvClFk", 0);
         }
@@ -904,9 +904,9 @@ public void checkValid()
         PlayerPrefs.SetInt("GloMkh", mkh);
         PlayerPrefs.SetInt("UlyMkLim",mkhLim);
         Mkh.text = System.Collections.Fa.faConvert("" + mkh + "/" + mkhLim);
-        xRvC += 25;
-        PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-        PlayerPrefs.SetInt("lxRvClFk", xRvC-10);
+        coins += 25;
+        PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+        PlayerPrefs.SetInt("lxRvClFk", coins-10);
         GameObject.Find("CrtBar").GetComponent<SpriteRenderer>().size = new Vector2(mkh * (1.1f / (mkhLim)),
                0.23f);
         StartCoroutine(runDelay(GameObject.Find("EndEff").transform.GetChild(2).gameObject, 1.5f, 5,true));
@@ -979,7 +979,7 @@ public void checkValid()
          obj.GetComponent<ParticleSystem>().Play();
          if (updateTxt)
          {
-             GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert(""+(xRvC-10));
+             GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert(""+(coins-10));
          }
     }
 
@@ -990,7 +990,7 @@ public void checkValid()
              if (lvl == lastlvl && fsl == lastfsl)
              {
                  
-                 xRvC += 6;
+                 coins += 6;
                  
                  if (lvl < numLvs-1)
                  {
@@ -1011,8 +1011,8 @@ public void checkValid()
                  
                  PlayerPrefs.SetInt("yWhlv", lastlvl);
                  
-                 PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-                 PlayerPrefs.SetInt("lxRvClFk", xRvC-10);
+                 PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                 PlayerPrefs.SetInt("lxRvClFk", coins-10);
                 
              }
              
@@ -1088,10 +1088,10 @@ public void checkValid()
             GameObject.Find("Canvas").GetComponent<CanvasGroup>().interactable = true;
             hlpNm++;
             PlayerPrefs.SetInt("GYOhpNm", hlpNm);
-            xRvC += 45;
-            PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-            PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
-            GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (xRvC - 10));
+            coins += 45;
+            PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+            PlayerPrefs.SetInt("lxRvClFk", coins - 10);
+            GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (coins - 10));
         }
         if ((state == 10 && hlpNm == 5) || (state==0))
         {
@@ -1109,7 +1109,7 @@ public void checkValid()
 
     public void hlpOneWrd()
     {
-        if (xRvC >= 55)
+        if (coins >= 55)
         {
             for (int i = 0; i < answer.Length; i++)
             {
@@ -1143,10 +1143,10 @@ public void checkValid()
                                 svAns[i].Substring(j, 1);
                             getWrdAns()[chek].gameObject.GetComponent<Animator>().SetBool("RunAns", true);
                             getWrdAns()[chek].GetComponent<SpriteRenderer>().color = turWrd;
-                            xRvC -= 45;
-                            PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-                            PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
-                            GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (xRvC - 10));
+                            coins -= 45;
+                            PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                            PlayerPrefs.SetInt("lxRvClFk", coins - 10);
+                            GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (coins - 10));
                             PlaySound(allaudio[4]);
 
                             BrdGrp.transform.GetChild(1).gameObject.SetActive(true);
@@ -1169,7 +1169,7 @@ public void checkValid()
     }
        public void hlpOneCrss()
     {
-        if (xRvC >= 55)
+        if (coins >= 55)
         {
             for (int i = 0; i < answer.Length; i++)
             {
@@ -1210,11 +1210,11 @@ public void checkValid()
                                 getWrdAns()[chek].GetComponent<SpriteRenderer>().color = turWrd;
                             
 
-                                xRvC -= 45;
-                                PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-                                PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
+                                coins -= 45;
+                                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                                PlayerPrefs.SetInt("lxRvClFk", coins - 10);
                                 GameObject.Find("datC").GetComponent<Text>().text =
-                                    System.Collections.Fa.faConvert("" + (xRvC - 10));
+                                    System.Collections.Fa.faConvert("" + (coins - 10));
                                 PlaySound(allaudio[4]);
                                 return;
 
@@ -1235,11 +1235,11 @@ public void checkValid()
                                     svAns[i].Substring(chek-check, 1);
                                 getWrdAns()[chek].gameObject.GetComponent<Animator>().SetBool("RunAns", true);
                                 getWrdAns()[chek].GetComponent<SpriteRenderer>().color = turWrd;
-                                xRvC -= 45;
-                                PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-                                PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
+                                coins -= 45;
+                                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                                PlayerPrefs.SetInt("lxRvClFk", coins - 10);
                                 GameObject.Find("datC").GetComponent<Text>().text =
-                                    System.Collections.Fa.faConvert("" + (xRvC - 10));
+                                    System.Collections.Fa.faConvert("" + (coins - 10));
                                 PlaySound(allaudio[4]);
                                 return;
                             }
@@ -1260,7 +1260,7 @@ public void checkValid()
 
     public void hlpAll()
     {
-        if (xRvC >= 60)
+        if (coins >= 60)
         {
             for (int i = 0; i < answer.Length; i++)
             {
@@ -1272,9 +1272,9 @@ public void checkValid()
                     ansredNum++;
                     PlayerPrefs.SetInt("xWdAnsN" + fsl + "L" + lvl, ansredNum);
                     chkWn();
-                    xRvC -= 50;
-                    PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-                    PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
+                    coins -= 50;
+                    PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                    PlayerPrefs.SetInt("lxRvClFk", coins - 10);
                     PlaySound(allaudio[0]);
                     int check = 0;
                     for (int j = 0; j < i + 1; j++)
@@ -1815,8 +1815,8 @@ public void checkValid()
     }
     private void load0()
     {
-        xRvC = int.Parse(decoood(PlayerPrefs.GetString("lxRvCl", encoood("100"))));
-        xRvCFk = PlayerPrefs.GetInt("lxRvClFk", xRvC-10);
+        coins = int.Parse(decoood(PlayerPrefs.GetString("lxRvCl", encoood("100"))));
+        coinsFk = PlayerPrefs.GetInt("lxRvClFk", coins-10);
         sound = PlayerPrefs.GetInt("sound");
     }
 
@@ -1853,18 +1853,18 @@ public void checkValid()
         hlpNm = PlayerPrefs.GetInt("GYOhpNm");
     }
 
-    public void SaveCc(int AdxRvC,string itemName)
+    public void SaveCc(int addCoins,string itemName)
     {
-        xRvC += AdxRvC;
-        PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-        PlayerPrefs.SetInt("lxRvClFk", xRvC-10);
+        coins += addCoins;
+        PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+        PlayerPrefs.SetInt("lxRvClFk", coins-10);
         int itemCntTemp=PlayerPrefs.GetInt(itemName,0);
         PlayerPrefs.SetInt(itemName,itemCntTemp+1);
     }
 
     public void UpdateCc()
     {
-        GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (xRvC-10));
+        GameObject.Find("datC").GetComponent<Text>().text = System.Collections.Fa.faConvert("" + (coins-10));
     }
 
     public void SetParentAndReset
@@ -1929,7 +1929,7 @@ public void checkValid()
                    " +17 سکه اضافه شد\nدر صورتی که به سکه بیشتری\nاحتیاج دارید وارد فروشگاه شوید",
                         true);
 
-                    xRvC += 17;
+                    coins += 17;
                 }
                 else
                 {
@@ -1937,13 +1937,13 @@ public void checkValid()
                    " +20 سکه اضافه شد\nدر صورتی که به سکه بیشتری\nاحتیاج دارید وارد فروشگاه شوید",
                         true);
 
-                    xRvC += 20;
+                    coins += 20;
                 }
                 
-                PlayerPrefs.SetString("lxRvCl", encoood(xRvC.ToString()));
-                PlayerPrefs.SetInt("lxRvClFk", xRvC - 10);
+                PlayerPrefs.SetString("lxRvCl", encoood(coins.ToString()));
+                PlayerPrefs.SetInt("lxRvClFk", coins - 10);
                 GameObject.Find("datC").GetComponent<Text>().text =
-                    System.Collections.Fa.faConvert("" + (xRvC - 10));
+                    System.Collections.Fa.faConvert("" + (coins - 10));
             }
         });
         if (placeVd == 0)
