@@ -327,22 +327,22 @@ public class GameManagerScript : MonoBehaviour {
          answer = null;
          answer = temp.Split('،');
          svAns = new string[answer.Length];
-         int sew;
+         int sameCnt;
          for (int i = 0; i < answer.Length; i++)
          {
              for (int j = 0; j < answer[i].Length; j++)
              {
                  svAns[i] += "?";
-                 sew = 0;
+                 sameCnt = 0;
                  for (int l = 0; l < answer[i].Length; l++)
                  {
                      if (answer[i][l] == answer[i][j])
                      {
-                         sew++;
-                         if (sew > 1)
+                         sameCnt++;
+                         if (sameCnt > 1)
                          {
                                 tekrari = answer[i][l].ToString();
-                             sew = 0;
+                             sameCnt = 0;
                          }
                      }
                  }
@@ -762,7 +762,7 @@ public class GameManagerScript : MonoBehaviour {
     
 public void checkValid()
     {
-        bool isThree = false;
+        bool isAnswer = false;
         if (typing.Length >= 2)
         {
             //compare
@@ -874,16 +874,16 @@ public void checkValid()
                         txError.GetComponent<Text>().text = System.Collections.Fa.faConvert("این جواب رو پیدا کردی");
                         txError.gameObject.GetComponent<Animator>().SetTrigger("RunScaleFade");
                     }
-                    isThree = true;
+                    isAnswer = true;
                 }
             }
-            if (!isThree)
+            if (!isAnswer)
             {
                 if (typing.Length >= 3)
                 {
 
                     //earn 1 mkh
-                    StartCoroutine(mkhValid(isThree));
+                    StartCoroutine(mkhValid(isAnswer));
                 }
             }
             chkWn();
@@ -915,7 +915,7 @@ public void checkValid()
         DialogCrt.transform.GetChild(0).GetComponent<Button>().interactable = false;
         state = 0;
     }
-     private IEnumerator mkhValid(bool isInWrdsss)
+     private IEnumerator mkhValid(bool isAnswer)
     {
         if (db.checkPersonsName(typing) == 2)
         {
@@ -1048,25 +1048,25 @@ public void checkValid()
         links[3] = "https://cafebazaar.ir/app/ir.bririvan.choopan/?l=fa";
         links[4] = "https://cafebazaar.ir/app/ir.bririvan.Parchin/?l=fa";
         links[5] = "https://www.instagram.com/bririvan_app/";
-        int drthash;
-        drthash = PlayerPrefs.GetInt("DrThAsh", 0);
-        string ur =links[drthash];
+        int bnrNum;
+        bnrNum = PlayerPrefs.GetInt("DrThAsh", 0);
+        string ur =links[bnrNum];
         if (rndmBnr <= 5)
         {
             EndAd.transform.GetChild(0).gameObject.SetActive(true);
             Image im = EndAd.transform.GetChild(0).GetComponent<Image>();
-            im.sprite = Resources.Load<Sprite>("winnew"+drthash );
+            im.sprite = Resources.Load<Sprite>("winnew"+bnrNum );
             EndAd.transform.GetChild(0).GetComponent<Button>().onClick.RemoveAllListeners();
             EndAd.transform.GetChild(0).GetComponent<Button>().onClick.AddListener(() =>
             {
                 EndAd.transform.GetChild(0).GetComponent<NativeShareScript>().OpenBrowser(ur);
             });
-            drthash += 1;
-            if (drthash > 5)
+            bnrNum += 1;
+            if (bnrNum > 5)
             {
-                drthash = 0;
+                bnrNum = 0;
             }
-            PlayerPrefs.SetInt("DrThAsh",drthash);
+            PlayerPrefs.SetInt("DrThAsh",bnrNum);
      
         }
         else
@@ -1360,33 +1360,33 @@ public void checkValid()
         int parsh = 0;
         float size = 100;
         float space = 0;
-        int trst = 3;
-        Chidmn nn = new Chidmn(answer.Length, answer[0].Length);
-        trst = nn.getParsh();
-        if (trst != 100)
+        int perColumn = 3;
+        Chidmn chidmn = new Chidmn(answer.Length, answer[0].Length);
+        perColumn = chidmn.getParsh();
+        if (perColumn != 100)
         {
-            nn.updateChid(answer[0].Length, answer[trst].Length);
+            chidmn.updateChid(answer[0].Length, answer[perColumn].Length);
         }
-        addX = nn.getAddX();
-        size = nn.getSize();
-        space = nn.getSpace();
+        addX = chidmn.getAddX();
+        size = chidmn.getSize();
+        space = chidmn.getSpace();
         GameObject BkAns = GameObject.Find("Ansbkgg");
         for (int j = 0; j < answer.Length; j++)
         {
             parsh = j;
             
-            if (trst != 100)
+            if (perColumn != 100)
             {
                 
                 
-                if (j % trst == 0 && j != 0)
+                if (j % perColumn == 0 && j != 0)
                 {
-                    addX = addX - size - (answer[j - trst].Length * space);
+                    addX = addX - size - (answer[j - perColumn].Length * space);
                     parsh = 0;
                 }
-                else if (j >= trst)
+                else if (j >= perColumn)
                 {
-                    parsh = j - trst;
+                    parsh = j - perColumn;
                 }
                 
             }
