@@ -199,7 +199,6 @@ public class MenuButtonScript : MonoBehaviour
         insCC = int.Parse(decoood(PlayerPrefs.GetString("PVGLin", encoood("0"))));
         shwEmtz = PlayerPrefs.GetInt("strdlg");
         frmMp = PlayerPrefs.GetInt("GfGmp");
-        string timeNow = (System.DateTime.Now.Ticks / 10000).ToString();
         if (PlayerPrefs.HasKey("BrThDy"))
         {
             day = System.Convert.ToInt64(PlayerPrefs.GetString("BrThDy", (System.DateTime.Now.Ticks /10000).ToString()));
@@ -427,8 +426,6 @@ public class MenuButtonScript : MonoBehaviour
     {
 
 		long strtLoad = System.DateTime.Now.Ticks / 10000;
-		//this is time now
-		long nowTm = System.DateTime.Now.Ticks / 10000;
         sceneAO = SceneManager.LoadSceneAsync(sceneName);
         sceneAO.allowSceneActivation = false; //مثل Start می مونه
         while (!sceneAO.isDone)

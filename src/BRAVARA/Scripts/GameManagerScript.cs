@@ -118,7 +118,7 @@ public class GameManagerScript : MonoBehaviour {
         txError = GameObject.Find("TextError");
     }
 
-     public void inMp()//inMp
+     public void inMp()
     {
         System.GC.Collect();
         if (btnHolder)
@@ -209,7 +209,7 @@ public class GameManagerScript : MonoBehaviour {
         creatObjectBtLv(numLvs);
     }
 
-    public void inBrd(int setlvl)//inbrd
+    public void inBrd(int setlvl)
     {
         System.GC.Collect();
         PlaySound(allaudio[0]);
@@ -649,14 +649,14 @@ public class GameManagerScript : MonoBehaviour {
             {
                 PlaySound(allaudio[0]);
                 sound = 1;
-                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("off"); ;
+                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("off");
                 audSource.enabled = false;
             }
             else
             {
                 audSource.enabled = true;
                 sound = 0;
-                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("on"); ;
+                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("on");
                 PlaySound(allaudio[0]);
             }
         PlayerPrefs.SetInt("sound", sound);
@@ -675,11 +675,11 @@ public class GameManagerScript : MonoBehaviour {
             ExDlog = true;
             if (sound == 1)
             {
-                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("off"); ;
+                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("off");
             }
             else
             {
-                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("on"); ;
+                GameObject.Find("OnOff").GetComponent<Image>().sprite = Resources.Load<Sprite>("on");
             }
             PlaySound(allaudio[9]);
         }
@@ -722,7 +722,6 @@ public class GameManagerScript : MonoBehaviour {
     IEnumerator LoadingSceneRealProgress(string sceneName) 
     {
         long strtLoad = System.DateTime.Now.Ticks / 10000;
-        long nowTm = System.DateTime.Now.Ticks / 10000;
         sceneAO = SceneManager.LoadSceneAsync(sceneName);
         // set state to wait for scene to be ready
         sceneAO.allowSceneActivation = false;
@@ -1322,7 +1321,7 @@ public void checkValid()
         GameObject BkWrc = GameObject.Find("WrdCircle");
         for (int i = 0; i < shuflekalame.Length; i++)
         {
-            GameObject brd = (GameObject) Instantiate(PrefabCubeW); 
+            GameObject brd = Instantiate(PrefabCubeW); 
             brd.name = i + "";
             brd.transform.SetParent(BkWrc.transform, true);
             WordScript ws=brd.AddComponent<WordScript>();
@@ -1398,7 +1397,7 @@ public void checkValid()
             //creat new boxb
             for (int i = 0; i < answer[j].Length; i++)
             {
-                GameObject brd = (GameObject) Instantiate(PrefabAns);
+                GameObject brd = Instantiate(PrefabAns);
                 brd.SetActive(true);
                 brd.GetComponent<SpriteRenderer>().size = new Vector2(size, size);
                 brd.transform.SetParent(BkAns.transform, false);
@@ -1453,7 +1452,7 @@ public void checkValid()
             {
                 
                 
-                GameObject brd = (GameObject)Instantiate(PrefabAns);
+                GameObject brd = Instantiate(PrefabAns);
                 
                 if(!klm.gethorfs()[i].isMoshtrk())
                 {
@@ -1609,17 +1608,14 @@ public void checkValid()
                     //fly before lv to end lv
                     strtFlg = btnHolder.transform.GetChild(beforlv).transform.position;
                     endFlg = btnHolder.transform.GetChild(lastlvl).transform.position;
-                    float scl = GameObject.Find("Canvas").transform.localScale.y;
                     float posx1 = strtFlg.x;
                     float posy1 = strtFlg.y;
                     float posx2 = endFlg.x;
                     float posy2 = endFlg.y;
-                    double angle = Mathf.Atan2(((float)posx2 - (float)posx1),
-                                      ((float)posy1 - (float)posy2)) + (float)Math.PI;
+                    double angle = Mathf.Atan2(posx2 - posx1,
+                                      posy1 - posy2) + (float)Math.PI;
                     fspeedY = 0.05f * (float)Math.Cos(angle);
                     fspeedX = -0.05f * (float)Math.Sin(angle);
-                    float length = Mathf.Sqrt(((posx2 - posx1) * (posx2 - posx1)) +
-                                   ((posy2 - posy1) * (posy2 - posy1)));
                     startFMve = true;
                     mohrPlayed = true;
                     beforlv = lastlvl;
@@ -1635,8 +1631,8 @@ public void checkValid()
                     float posy1 = strtFlg.y;
                     float posx2 = endFlg.x;
                     float posy2 = endFlg.y;
-                    double angle = Mathf.Atan2((float)posx2 - (float)posx1,
-                                      (float)posy1 - (float)posy2) + (float)Math.PI;
+                    double angle = Mathf.Atan2(posx2 - posx1,
+                                      posy1 - posy2) + (float)Math.PI;
                     fspeedY = 0.02f * (float)Math.Cos(angle);
                     fspeedX = -0.02f * (float)Math.Sin(angle);
                     double angle2 = Mathf.Atan2(0,
@@ -1784,12 +1780,10 @@ public void checkValid()
         float posy1 = strtFlg.y;
         float posx2 = endFlg.x;
         float posy2 = endFlg.y;
-        double angle = Mathf.Atan2(((float) posx2 - (float) posx1),
-                          ((float) posy1 - (float) posy2)) + (float) Math.PI;
+        double angle = Mathf.Atan2(posx2 - posx1,
+                          posy1 - posy2) + (float) Math.PI;
         fspeedY = 0.05f * (float) Math.Cos(angle);
         fspeedX = -0.05f * (float) Math.Sin(angle);
-        float length = Mathf.Sqrt(((posx2 - posx1) * (posx2 - posx1)) +
-                       ((posy2 - posy1) * (posy2 - posy1)));
         startFMve = true;
     }
 

@@ -40,8 +40,7 @@ public class InputWord : MonoBehaviour
 
     private Vector2 CurrentTouchPosition {
         get {
-            Vector2 inputPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            return inputPos;
+            return Camera.main.ScreenToWorldPoint(Input.mousePosition);
 
         }
     }
