@@ -7,14 +7,14 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The game scene's jobs, G1 to G15.
+// What a player does in the game scene.
 public class GameTests
 {
     static GameManagerScript Game => Play.Script<GameManagerScript>();
     static string DialogText => Play.Field<GameObject>(Game, "Dialog").transform.GetChild(0).gameObject.FindComponent<Text>().text;
 
     [Fact]
-    public void G1_Map_ShowsTheSeasonsButtonsLockedPastTheProgressAndTheFlag()
+    public void Map_ShowsTheSeasonsButtonsLockedPastTheProgressAndTheFlag()
     {
         Play.Start("Scene1", 300, false, ("qWhfs", 2), ("qWhbeffs", 2), ("yWhlv", 5), ("yWhbefl", 4));
         Transform holder = Play.Find("BtnHolder").transform;
@@ -38,7 +38,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G2_Seasons_BrowseFinishedOnesOnlyAndPastTheLastOpenTheStore()
+    public void Seasons_BrowseFinishedOnesOnlyAndPastTheLastOpenTheStore()
     {
         Play.Start("Scene1", 100, false, ("qWhfs", 1), ("qWhbeffs", 1));
         Play.Do("press fslDown");
@@ -54,7 +54,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G3_OpenALevel_ShowsTheWheelTheBoxesAndTheTitle()
+    public void OpenALevel_ShowsTheWheelTheBoxesAndTheTitle()
     {
         Play.Board(2);
         Assert.Equal(3, Play.Find("WrdCircle").transform.childCount);
@@ -74,7 +74,7 @@ public class GameTests
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
-    public void G4_MakeWords_ARightWordFillsItsBoxesAndIsSaved(bool uiRaycast)
+    public void MakeWords_ARightWordFillsItsBoxesAndIsSaved(bool uiRaycast)
     {
         Play.Board(0, ui: uiRaycast);
         Play.Spell("شل");
@@ -88,7 +88,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G5_ExtraWords_ADictionaryWordAddsACardOnce()
+    public void ExtraWords_ADictionaryWordAddsACardOnce()
     {
         string package = Path.Combine(Path.GetTempPath(), "morshed-" + System.Guid.NewGuid().ToString("N") + ".apk");
         using (ZipArchive zip = ZipFile.Open(package, ZipArchiveMode.Create))
@@ -113,7 +113,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G6_Crossword_AFoundWordWritesItsCrossingLetterIntoTheOtherWord()
+    public void Crossword_AFoundWordWritesItsCrossingLetterIntoTheOtherWord()
     {
         Play.Board(1);
         Play.Spell("پر");
@@ -132,7 +132,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G7_Win_TheSeasonsLastLevelOpensTheNextSeasonWhichSlidesIn()
+    public void Win_TheSeasonsLastLevelOpensTheNextSeasonWhichSlidesIn()
     {
         Play.Board(4, season: 1);
         Play.Spell("مکر");
@@ -155,7 +155,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G8_Hints_OneLetterFor45AndAWholeWordFor50()
+    public void Hints_OneLetterFor45AndAWholeWordFor50()
     {
         Play.Board(0, 200);
         Play.Do("press hlpOne");
@@ -171,7 +171,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G9_Shuffle_TurnsTheWheelAndShufflesTheLetters()
+    public void Shuffle_TurnsTheWheelAndShufflesTheLetters()
     {
         Play.Board(0, season: 4);
         string Wheel() => string.Concat(Game.getWrdBtn().Select(b => b.GetComponentInChildren<TextMesh>().text));
@@ -186,7 +186,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G10_Help_TeachesTheFirstLevelStepByStepAndPaysTheFirstHint()
+    public void Help_TeachesTheFirstLevelStepByStepAndPaysTheFirstHint()
     {
         Play.Start("Scene1");
         Play.TapLevel(0);
@@ -207,7 +207,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G11_Sound_SwitchesWithItsSpriteAndTheSettingsPanelOpensAndCloses()
+    public void Sound_SwitchesWithItsSpriteAndTheSettingsPanelOpensAndCloses()
     {
         Play.Start("Scene1");
         Play.Do("press OffOn");
@@ -221,7 +221,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G12_Back_BoardToMapToMenuAndEverySecondTimeTheAdScene()
+    public void Back_BoardToMapToMenuAndEverySecondTimeTheAdScene()
     {
         Play.Board(0);
         Play.Do("key Escape");
@@ -239,7 +239,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G13_ShopInTheGame_UnpaidByDefaultAndEachPackPaysItsCoins()
+    public void ShopInTheGame_UnpaidByDefaultAndEachPackPaysItsCoins()
     {
         Play.Start("Scene1");
         Play.Do("press enterShop");
@@ -257,7 +257,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G14_VideoRewardInTheGame_SeventeenFromTheMapTwentyFromTheBoard()
+    public void VideoRewardInTheGame_SeventeenFromTheMapTwentyFromTheBoard()
     {
         Play.Start("Scene1");
         Play.Do("press inV 0");
@@ -267,7 +267,7 @@ public class GameTests
     }
 
     [Fact]
-    public void G15_SavedBoards_AHalfSolvedLevelShowsItsFoundWords()
+    public void SavedBoards_AHalfSolvedLevelShowsItsFoundWords()
     {
         Play.Board(0);
         Play.Spell("شل");

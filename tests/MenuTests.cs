@@ -6,13 +6,13 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-// The menu scene's jobs, M1 to M8.
+// What a player does in the menu scene.
 public class MenuTests
 {
     static MenuButtonScript Menu => Play.Script<MenuButtonScript>();
 
     [Fact]
-    public void M1_OpenMenu_ShowsSavedLevelAndSeasonBadges()
+    public void OpenMenu_ShowsSavedLevelAndSeasonBadges()
     {
         int supported = 0;
         Action count = () => supported++;
@@ -29,7 +29,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M2_DailyReward_OnlyADayAfterTheLastAndWithFewCoins()
+    public void DailyReward_OnlyADayAfterTheLastAndWithFewCoins()
     {
         long now = DateTime.Now.Ticks / 10000;
         Play.Start("Menu", 100, false, ("BrThDy", "" + (now - 86400000 - 1000)));
@@ -48,7 +48,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M3_Play_ClosesTheDoorAndLoadsTheGameAfterASecond()
+    public void Play_ClosesTheDoorAndLoadsTheGameAfterASecond()
     {
         Play.Start("Menu");
         Play.Do("press OnClicked");
@@ -60,7 +60,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M4_About_TelegramAndInstagramPayFiftyOnceEach()
+    public void About_TelegramAndInstagramPayFiftyOnceEach()
     {
         Play.Start("Menu");
         Play.Do("press OpenAbout");
@@ -81,7 +81,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M5_Shop_PurchaseIsUnpaidByDefaultAndAPackLetThroughPaysItsCoins()
+    public void Shop_PurchaseIsUnpaidByDefaultAndAPackLetThroughPaysItsCoins()
     {
         Play.Start("Menu");
         Play.Do("press enterShop");
@@ -98,7 +98,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_VideoReward_AddsTwentyCoins()
+    public void VideoReward_AddsTwentyCoins()
     {
         Play.Start("Menu");
         Play.Do("press inV");
@@ -107,7 +107,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M6_VideoReward_NoAdErrorAndNoNetworkEachSayTheirMessage()
+    public void VideoReward_NoAdErrorAndNoNetworkEachSayTheirMessage()
     {
         Play.Start("Menu");
         foreach ((string answer, string message) in new[] {
@@ -123,7 +123,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M7_Exit_EscapeOpensTheDialogAndExitGameQuits()
+    public void Exit_EscapeOpensTheDialogAndExitGameQuits()
     {
         Play.Start("Menu");
         Play.Do("key Escape");
@@ -133,7 +133,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void M8_LevelButtons_ChangeTheSavedLevelAndDeleteClearsAll()
+    public void LevelButtons_ChangeTheSavedLevelAndDeleteClearsAll()
     {
         Play.Start("Menu");
         Play.Do("press levelup");
